@@ -1,0 +1,93 @@
+using UnityEngine;
+using UnityEngine.AI;
+using UnityEngine.UI;
+
+/// <summary>
+/// Flees to a run point while the player is within 10 units. Within 4 units it becomes
+/// MainGameMaganer's target and enables the Canvas button.
+/// </summary>
+public class runningCHAR : MonoBehaviour {
+
+	public Transform player;
+	public Transform runningpos;
+	[SerializeField]
+	private float dist;
+	private NavMeshAgent Agent;
+	private bool AA;
+	private Transform POS;
+	int counter;
+	public GameObject ARROW;
+	private GameObject AAA;
+
+
+	void Start () 
+	{
+		Agent = GetComponent<NavMeshAgent> ();
+	}
+
+	private void Func ()
+	{
+		// Runners share the parent POS_collider's counter, so successive picks cycle through 7
+		// points. runningpos needs at least 7 children.
+		POS = runningpos.GetChild(runningpos.transform.parent.GetComponent<POS_collider>().ABCD()).transform;
+		AA = true;
+	}
+
+	void Update () 
+	{
+		ARROW.transform.Rotate (new Vector3(0,1,0));
+		dist = Vector3.Distance (player.position, transform.position);
+		if(dist < 10)
+		{
+			// AA holds one destination until the agent stops, and it is cleared below.
+			if (!AA) 
+			{
+				Func ();
+			}
+			Agent.SetDestination (POS.position);
+			GetComponent<Animation> ().Play ("Running");
+		}
+		// Between 4 and 10 units neither branch runs, so the button and target keep their last
+		// state.
+		if (dist >= 10) 
+		{
+			GameObject.Find ("Canvas").transform.GetChild (2).GetComponent<Button> ().interactable = false;
+			GameObject.Find ("MainGameMaganer").GetComponent<MainGameMaganer> ().AAA = null;
+		}
+		if (dist <= 4) 
+		{
+			GameObject.Find ("Canvas").transform.GetChild (2).GetComponent<Button> ().interactable = true;
+			GameObject.Find ("MainGameMaganer").GetComponent<MainGameMaganer> ().AAA = this.gameObject;
+			Debug.Log (name);
+		}
+
+		if (!Agent.pathPending) 
+		{
+			// Rounding counts small gaps as arrival. For example, 0.4 remaining against a stopping
+			// distance of 0 rounds to 0 <= 0.
+			if (Mathf.RoundToInt(Agent.remainingDistance) <= Mathf.RoundToInt(Agent.stoppingDistance)) 
+			{
+				if (!Agent.hasPath || Agent.velocity.sqrMagnitude == 0f) 
+				{
+					transform.LookAt (player.position);
+					GetComponent<Animation> ().Play ("Idle");
+					AA = false;
+				}
+			}
+		}
+	}
+
+
+	public void FREZZBTN ()
+	{
+		AAA.GetComponent<runningCHAR> ().enabled = false;
+		AAA.GetComponent<Animation> ().Stop ();
+	}
+
+	void OnTriggerEnter (Collider other)
+	{
+	}
+
+
+
+}

@@ -295,7 +295,7 @@ public class MainGameMaganer : MonoBehaviour
                     POS_towdMove[4].SetActive(true);
                 if (AA != 8)
                     POS_towdMove[AA].GetComponent<BoxCollider>().enabled = true;
-                Arrow_my.GetComponent<Arrow>().Target = POS_towdMove[AA].transform;
+                Arrow_my.GetComponent<LookAtTargetController>().Target = POS_towdMove[AA].transform;
                 // This brings back everything TO_2D or CLs_1st hid.
                 for (int b = 0; b < Object_3dOFF.Length; b++)
                     Object_3dOFF[b].SetActive(true);

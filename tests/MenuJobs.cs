@@ -86,6 +86,9 @@ public class MenuJobs : Play
         Assert.Null(Find("Banner"));
         Do("wait 3");
         Assert.Equal(0.9f, Get<Image>("LoadingBar").fillAmount);
+        Do("wait 0.1");
+        Assert.Null(Find("MainMENU"));
+        Assert.NotNull(Find("MainGameMaganer"));
     }
 
     [Fact]
@@ -98,6 +101,7 @@ public class MenuJobs : Play
             Assert.Contains("Ads: " + asked, Log);
     }
 
+    // The level's Setting button opens the same panel, which survives the scene load.
     [Fact]
     public void SettingsToggleMusicAndSoundEachWithItsOwnIcon()
     {
@@ -108,6 +112,11 @@ public class MenuJobs : Play
         Do("click RestorePurchase", "click SettingsPrivacy", "click Sound");
         Assert.False(Get<AudioSource>("SoundManager").enabled);
         Assert.Equal("sound_off", Get<Image>("Sound").sprite.name);
+        Do("click Close");
+        Assert.Null(Find("SettingsPanel"));
+        Do("click PLAY", "wait 1.2", "click Level1", "wait 15.5", "click Setting", "click Music");
+        Assert.True(Get<AudioSource>("MusicManager").enabled);
+        Assert.Equal("music_on", Get<Image>("Music").sprite.name);
         Do("click Close");
         Assert.Null(Find("SettingsPanel"));
     }

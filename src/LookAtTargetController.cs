@@ -22,9 +22,9 @@ public class LookAtTargetController : MonoBehaviour {
 		{
 			if (smooth) 
 			{
-				// Looks from the Target toward this object, so it turns away from the target. At
-				// 60 fps with damping 6, each frame closes about 0.1 of the remaining turn.
-				Quaternion lookRotation = Quaternion.LookRotation(transform.position-Target.position);
+				// Looks from this object toward the Target. At 60 fps with damping 6, each frame
+				// closes about 0.1 of the remaining turn.
+				Quaternion lookRotation = Quaternion.LookRotation(Target.position-transform.position);
 				transform.rotation = Quaternion.Slerp(transform.rotation, lookRotation, Time.deltaTime * damping);
 			}
 			else {

@@ -53,16 +53,16 @@ public class SettingScript : MonoBehaviour {
 	public void music_on ()
 	{
 		GameObject.Find ("SoundManager").GetComponent<SoundManager>().smallBTNS_fun ();
-		// This music toggle updates soundBTN with soundSprite, while Sound_on updates MUSicBTN. In
+		// This music toggle updates MUSicBTN with MUSicSPRITE, and Sound_on updates soundBTN. In
 		// both, index 1 is the off sprite and index 0 the on sprite.
 		if (MUsic.GetComponent<AudioSource> ().enabled) 
 		{
 			MUsic.GetComponent<AudioSource> ().enabled = false;
-			soundBTN.GetComponent<Image> ().sprite = soundSprite [1];
+			MUSicBTN.GetComponent<Image> ().sprite = MUSicSPRITE [1];
 		}else
 		{
 			MUsic.GetComponent<AudioSource> ().enabled = true;
-			soundBTN.GetComponent<Image> ().sprite = soundSprite [0];
+			MUSicBTN.GetComponent<Image> ().sprite = MUSicSPRITE [0];
 		}
 	}
 
@@ -76,11 +76,11 @@ public class SettingScript : MonoBehaviour {
 		if (sound.GetComponent<AudioSource> ().enabled) 
 		{
 			sound.GetComponent<AudioSource> ().enabled = false;
-			MUSicBTN.GetComponent<Image> ().sprite = MUSicSPRITE [1];
+			soundBTN.GetComponent<Image> ().sprite = soundSprite [1];
 		}else
 		{
 			sound.GetComponent<AudioSource> ().enabled = true;
-			MUSicBTN.GetComponent<Image> ().sprite = MUSicSPRITE [0];
+			soundBTN.GetComponent<Image> ().sprite = soundSprite [0];
 		}
 	}
 	public void restore_purchase ()

@@ -380,7 +380,10 @@ namespace UnityEngine
                 more = false;
             }
             if (!more)
+            {
                 routines.Remove(r);
+                return;
+            }
             r.until = r.steps.Current is WaitForSeconds wait ? time + wait.seconds : -1;
             r.frame = frame;
         }

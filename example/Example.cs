@@ -88,7 +88,7 @@ public static class Example
         if (t.GetComponent<Scrollbar>() is Scrollbar scrollbar)
             line += $" [scrollbar {scrollbar.value}]";
         if (t.GetComponent<Animation>() is Animation animation)
-            line += $" [animation {animation.playing ?? "stopped"}]";
+            line += animation.playing == null ? " [animation stopped]" : $" [animation {animation.playing} {animation.time:0.0} s]";
         if (t.GetComponent<AudioSource>() is AudioSource audio)
             line += $" [audio{(audio.clip ? " " + audio.clip.name : "")} {(audio.enabled ? "on" : "off")} volume {audio.volume}{(audio.isPlaying ? " playing" : "")}]";
         if (t.GetComponent<NavMeshAgent>() != null || t.tag == "Player")

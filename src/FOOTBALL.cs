@@ -14,8 +14,9 @@ public class FOOTBALL : MonoBehaviour
     }
     void OnTriggerExit(Collider col)
     {
-        a++;
-        // a starts at 1, so the second exit reaches 3. AA stops this from firing again.
+        if (col.tag == "Player")
+            a++;
+        // a starts at 1, so the player's second exit reaches 3. AA stops this from firing again.
         if (a>=3 && AA)
         {
             AA = false ;

@@ -21,7 +21,9 @@ public class FOOTTOFNISHED : MonoBehaviour
     {
         // The destination is reissued every frame, so a change to A takes effect at once.
         AGENT.SetDestination(A);
-        GetComponent<Animation>().Play("Running");
+        // Running stops once the runner idles, so Idle is not restarted every frame.
+        if (check)
+            GetComponent<Animation>().Play("Running");
         if (!AGENT.pathPending)
         {
             // Both distances are rounded, e.g. 0.4 remaining with stopping distance 0 rounds to 0
@@ -40,7 +42,7 @@ public class FOOTTOFNISHED : MonoBehaviour
                     else
                     {
                         GetComponent<Animation>().Play("Idle");
-                        
+                        check = false;
                     }
 
                 }

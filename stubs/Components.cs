@@ -31,11 +31,21 @@ namespace UnityEngine
         public string clip;
         public string playing { get; private set; }
 
-        public void Play() => playing = clip;
+        // Seconds the playing animation has run. Playing it again while it plays does not rewind it.
+        public float time { get; private set; }
 
-        public void Play(string animation) => playing = animation;
+        public void Play() => Play(clip);
+
+        public void Play(string animation)
+        {
+            if (playing != animation)
+                time = 0;
+            playing = animation;
+        }
 
         public void Stop() => playing = null;
+
+        void Update() => time += Time.deltaTime;
     }
 
     public class AudioSource : Behaviour

@@ -188,6 +188,17 @@ public class LevelJobs : Play
         Do("wait 6");
         Assert.Equal("Idle", Get<Animation>("Companion").playing);
         Assert.Equal(Find("Pose3").transform.position.ToString(), Find("Companion").transform.position.ToString());
+        Do("wait 1");
+        Assert.True(Get<Animation>("Companion").time >= 1);
+        var friend = Find("Friend1").transform;
+        for (int trip = 0; trip < 2; trip++)
+        {
+            friend.position = Find("Ball").transform.position;
+            Do("wait 0.1");
+            friend.position = new Vector3(-60, 0, -60);
+            Do("wait 0.1");
+        }
+        Assert.NotNull(Find("Ball"));
         Do("goto Ball", "wait 0.1");
         Assert.Null(Find("Arrow"));
         Do("goto Spawn", "wait 0.1", "goto Ball", "wait 0.1");

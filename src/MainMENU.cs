@@ -83,7 +83,7 @@ public class MainMENU : MonoBehaviour {                                         
 
 
 		// back botton listner
-		if (Input.GetKey (KeyCode.Escape)) 
+		if (Input.GetKeyDown (KeyCode.Escape)) 
 		{
 			GameObject.Find ("SoundManager").GetComponent<SoundManager>().smallBTNS_fun ();
 			GameObject.Find ("PopupCanvas").GetComponent<PopUpManager>().displayApplicationQuitPopup();

@@ -174,7 +174,7 @@ namespace UnityEngine
 
     /// <summary>
     /// Not an engine class: the host's side, for the example and the tests alone. It registers the
-    /// scenes, starts, runs frames of 1/60 s, holds a key for a frame and resets everything.
+    /// scenes, starts, runs frames of 1/60 s, holds a key for some frames and resets everything.
     /// </summary>
     public static class Engine
     {
@@ -194,7 +194,7 @@ namespace UnityEngine
         static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
         static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
         internal static bool building;
-        internal static int frame, sceneToLoad = -1;
+        internal static int frame, keyFrame, sceneToLoad = -1;
         internal static double time;
         internal static AsyncOperation loading;
 
@@ -210,10 +210,13 @@ namespace UnityEngine
                 Frame();
         }
 
-        public static void HoldKey(KeyCode key)
+        // The key goes down in the first frame and stays held for the rest.
+        public static void HoldKey(KeyCode key, int frames = 1)
         {
             keys.Add(key);
-            Frame();
+            keyFrame = frame + 1;
+            for (int i = 0; i < frames; i++)
+                Frame();
             keys.Clear();
         }
 

@@ -50,6 +50,9 @@ namespace UnityEngine
     public static class Input
     {
         public static bool GetKey(KeyCode key) => Engine.keys.Contains(key);
+
+        // True only in the frame the key goes down.
+        public static bool GetKeyDown(KeyCode key) => GetKey(key) && Engine.frame == Engine.keyFrame;
     }
 
     public static class PlayerPrefs

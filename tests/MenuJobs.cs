@@ -129,6 +129,8 @@ public class MenuJobs : Play
         Assert.NotNull(Find("QuitPopup"));
         Assert.Contains("Ads: interstitial", Log);
         Assert.Equal("smallBTNS", Get<AudioSource>("SoundManager").clip.name);
+        Engine.HoldKey(KeyCode.Escape, 3);
+        Assert.Equal(2, Log.Split("Ads: interstitial").Length - 1);
     }
 
     [Fact]

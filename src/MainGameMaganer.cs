@@ -308,12 +308,15 @@ public class MainGameMaganer : MonoBehaviour
 
 
 	}
+    // Counts the hints shown, so only the newest one hides the box when its time is up.
+    int hints;
     /// <summary>
     /// A = 0 shows a stop hint for 20 s. A = 1 shows a lesson hint for 7 s. A value with no case
     /// keeps the previous string. The AA parameter hides the field of that name.
     /// </summary>
     IEnumerator TEXTBAR(int AA,int A)
     {
+        int hint = ++hints;
         switch (A)
         {
             case 0:
@@ -348,7 +351,8 @@ public class MainGameMaganer : MonoBehaviour
                 }
                 Object_3dOFF[0].GetComponent<TypewriterText>().NextTextButtonPressed();
                 yield return new WaitForSeconds(20);
-                Object_3dOFF[0].SetActive(false);
+                if (hint == hints)
+                    Object_3dOFF[0].SetActive(false);
                 break;
 
 
@@ -379,7 +383,8 @@ public class MainGameMaganer : MonoBehaviour
                 }
                 Object_3dOFF[0].GetComponent<TypewriterText>().NextTextButtonPressed();
                 yield return new WaitForSeconds(7);
-                Object_3dOFF[0].SetActive(false);
+                if (hint == hints)
+                    Object_3dOFF[0].SetActive(false);
 
                 break;
 

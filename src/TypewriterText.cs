@@ -31,6 +31,8 @@ public class TypewriterText : MonoBehaviour
 		if(i == j-1){
 			i = j;
 		}
+		// The text still fading or typing is dropped, so two strings never type into one box.
+		StopAllCoroutines ();
 		StartCoroutine (FadeOutAndNextAnimation ());
 	}
 

@@ -131,6 +131,8 @@ namespace UnityEngine
             Engine.routines.Add(running);
             Engine.Step(running);
         }
+
+        public void StopAllCoroutines() => Engine.routines.RemoveAll(r => r.owner == this);
     }
 
     public class Transform : Component

@@ -58,7 +58,8 @@ public class LevelJobs : Play
         ToFirstStop(8);
         Do("goto Classroom2", "wait 5.5");
         Assert.Equal("Arranged The Words", Get<TypewriterText>("Hint").TutorialString);
-        Do("click Finish", "wait 0.1");
+        Do("click Finish", "wait 6");
+        Assert.Equal("Goto The School Stadium And Participate In The Race", Get<Text>("HintText").text);
         PlayStop();
         PlayStop();
         PlayStop();

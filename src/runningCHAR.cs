@@ -48,8 +48,8 @@ public class runningCHAR : MonoBehaviour {
 			GetComponent<Animation> ().Play ("Running");
 		}
 		// Between 4 and 10 units neither branch runs, so the button and target keep their last
-		// state.
-		if (dist >= 10) 
+		// state. Beyond 10 a runner clears them only while it is the target.
+		if (dist >= 10 && GameObject.Find ("MainGameMaganer").GetComponent<MainGameMaganer> ().AAA == this.gameObject) 
 		{
 			GameObject.Find ("Canvas").transform.GetChild (2).GetComponent<Button> ().interactable = false;
 			GameObject.Find ("MainGameMaganer").GetComponent<MainGameMaganer> ().AAA = null;
@@ -80,6 +80,8 @@ public class runningCHAR : MonoBehaviour {
 
 	public void FREZZBTN ()
 	{
+		// Freezes the runner in reach, the one MainGameMaganer holds as its target.
+		AAA = GameObject.Find ("MainGameMaganer").GetComponent<MainGameMaganer> ().AAA;
 		AAA.GetComponent<runningCHAR> ().enabled = false;
 		AAA.GetComponent<Animation> ().Stop ();
 	}

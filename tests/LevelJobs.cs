@@ -108,6 +108,7 @@ public class LevelJobs : Play
         Assert.All(friends, f => Assert.True(Get<NavMeshAgent>(f).hasPath));
         Do("click Freeze");
         Assert.Contains("Freeze is not interactable", Log);
+        Find("Friend3").transform.position = new Vector3(0, 0, -60);
         Do("goto Friend1", "wait 0.1", "click Freeze");
         Assert.Equal(1, friends.Count(f => !Get<runningCHAR>(f).enabled));
         Do("goto Friend2", "wait 0.1", "click Freeze", "goto Friend3", "wait 0.1", "click Freeze", "wait 1.9");

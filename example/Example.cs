@@ -7,7 +7,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// The start: plays the engine's part. It loads scene 0, then turns each line of standard input
-/// into what a player does (../shared/DESIGN.md section 5), and stops at the end of input.
+/// into what a player does, and stops at the end of input.
 /// </summary>
 public static class Example
 {

@@ -5,8 +5,8 @@ using UnityEngine.AI;
 using UnityEngine.UI;
 
 /// <summary>
-/// The game's two scenes, built in code in place of the engine's scene files (../shared/DESIGN.md
-/// sections 6 and 7): only the objects the scripts look up or are wired to, in creation order. Art
+/// The game's two scenes, built in code in place of the engine's scene files: only the objects the
+/// scripts look up or are wired to, in creation order. Art
 /// is a blank placeholder: a sprite, clip or animation is only a name.
 /// </summary>
 public static class Scenes

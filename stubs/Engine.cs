@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine's objects and player loop (UnityEngine): not Unity, but a plain,
-// small, deterministic host written from the game's calls, so that its scripts run here. The rules
-// are those of ../shared/DESIGN.md section 4. A child's position follows its parent's; rotations
-// are kept per object and not inherited.
+// small, deterministic host written from the game's calls, so that its scripts run here. A child's
+// position follows its parent's; rotations are kept per object and not inherited.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -5,9 +5,9 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Menu jobs 1 to 8 of ../shared/DESIGN.md section 8, played in scene 0.
+/// What a player does in the menu, scene 0.
 /// </summary>
-public class MenuJobs : Play
+public class MenuTests : Play
 {
     static int[] Locks() => Enumerable.Range(1, 10).Select(i => PlayerPrefs.GetInt("LEVEL" + i)).ToArray();
 

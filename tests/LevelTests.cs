@@ -5,9 +5,9 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Level jobs 9 to 18 of ../shared/DESIGN.md section 8, each level reached the player's way.
+/// What a player does in a level, each level reached the player's way.
 /// </summary>
-public class LevelJobs : Play
+public class LevelTests : Play
 {
     [Fact]
     public void TheCutsceneEndsInTheFirstStopWithItsHintTypedAndTheArrowOnIt()

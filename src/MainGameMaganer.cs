@@ -17,21 +17,21 @@ public class MainGameMaganer : MonoBehaviour
     public GameObject[] POS_towdMove, _CAMERA,Object_3dOFF;
     
 
-    GameObject GO;
+    GameObject miniGame;
     public bool RUN_THE_GAME;
 
 
     public void FREZZBTN()
     {
         GameObject.Find("SoundManager").GetComponent<SoundManager>().Freez_fun();
-        // FREEZCHK starts at 1, so the third press reaches 4 and ends this part after 2 s.
-        FREEZCHK++;
+        // freezes starts at 1, so the third press reaches 4 and ends this part after 2 s.
+        freezes++;
         AAA.GetComponent<runningCHAR>().enabled = false;
         AAA.GetComponent<NavMeshAgent>().enabled = false;
         AAA.GetComponent<Animation>().Stop();
-        if (FREEZCHK == 4)
+        if (freezes == 4)
         {
-            StartCoroutine(w82(0));
+            StartCoroutine(EndFreezeGame(0));
         }
     }
 
@@ -58,8 +58,8 @@ public class MainGameMaganer : MonoBehaviour
    
         [Header("MINI GAMES")]
         public GameObject[] class_lesson_MINIgames;
-        int levelCHK;
-        int AA;
+        int selectedLevel;
+        int stop;
 
         /// <summary>
         /// myQueue values index POS_towdMove and choose the hint. class_lesson values index the
@@ -68,12 +68,12 @@ public class MainGameMaganer : MonoBehaviour
         /// </summary>
         Queue<int> myQueue = new Queue<int>();
         Queue<int> class_lesson = new Queue<int>();
-        int FREEZCHK=1;
+        int freezes=1;
     /// <summary>
-    /// Once set, hadERROR stays true, so later RUN_THE_GAME passes skip the stop setup.
+    /// Once set, levelComplete stays true, so later RUN_THE_GAME passes skip the stop setup.
     /// </summary>
-    bool hadERROR;
-    IEnumerator w82(int a)
+    bool levelComplete;
+    IEnumerator EndFreezeGame(int a)
     {
 
         switch (a)
@@ -83,7 +83,7 @@ public class MainGameMaganer : MonoBehaviour
                 yield return new WaitForSeconds(2);
 
                 _MainCanves.transform.GetChild(2).gameObject.SetActive(false);
-                POS_towdMove[AA].gameObject.SetActive(false);
+                POS_towdMove[stop].SetActive(false);
                 Player.transform.GetChild(Player.transform.childCount - 1).gameObject.SetActive(true);
                 RUN_THE_GAME = true;
 
@@ -103,9 +103,9 @@ public class MainGameMaganer : MonoBehaviour
 
         // Only values 1 to 10 fill the queues. Any other value leaves them empty, so the first
         // pass goes straight to level complete.
-        levelCHK = PlayerPrefs.GetInt("selected_level");
+        selectedLevel = PlayerPrefs.GetInt("selected_level");
        
-        switch (levelCHK)
+        switch (selectedLevel)
         {
 
             case 1:
@@ -271,31 +271,31 @@ public class MainGameMaganer : MonoBehaviour
             {
                 // Dequeue throws InvalidOperationException on an empty queue. That is the
                 // level-end signal.
-                AA = myQueue.Dequeue();
+                stop = myQueue.Dequeue();
             }
             catch (Exception)
             {
-                hadERROR = true;
+                levelComplete = true;
                 Object_3dOFF[0].SetActive(false);
 
                 // This unlocks the next level by writing 0, e.g. level 3 writes LEVEL4 = 0. Level
                 // 10 has no next key.
-                int nextLevel = levelCHK + 1;
+                int nextLevel = selectedLevel + 1;
                 if (nextLevel != 11)
                     PlayerPrefs.SetInt("LEVEL" + nextLevel, 0);
                 PlayerPrefs.Save();
                 Level_Complete.SetActive(true);
-                FindObjectOfType<AdsInappManager>().GetComponent<AdsInappManager>().showInterstitialAd();
+                FindObjectOfType<AdsInappManager>().showInterstitialAd();
             }
-            if (!hadERROR) {
-                StartCoroutine(TEXTBAR(AA, 0));
-                POS_towdMove[AA].SetActive(true);
+            if (!levelComplete) {
+                StartCoroutine(TEXTBAR(stop, 0));
+                POS_towdMove[stop].SetActive(true);
                 // Stop 8 also shows POS_towdMove[4], and its own box collider is left as it is.
-                if (AA == 8)
+                if (stop == 8)
                     POS_towdMove[4].SetActive(true);
-                if (AA != 8)
-                    POS_towdMove[AA].GetComponent<BoxCollider>().enabled = true;
-                Arrow_my.GetComponent<LookAtTargetController>().Target = POS_towdMove[AA].transform;
+                if (stop != 8)
+                    POS_towdMove[stop].GetComponent<BoxCollider>().enabled = true;
+                Arrow_my.GetComponent<LookAtTargetController>().Target = POS_towdMove[stop].transform;
                 // This brings back everything TO_2D or CLs_1st hid.
                 for (int b = 0; b < Object_3dOFF.Length; b++)
                     Object_3dOFF[b].SetActive(true);
@@ -311,17 +311,17 @@ public class MainGameMaganer : MonoBehaviour
     // Counts the hints shown, so only the newest one hides the box when its time is up.
     int hints;
     /// <summary>
-    /// A = 0 shows a stop hint for 20 s. A = 1 shows a lesson hint for 7 s. A value with no case
-    /// keeps the previous string. The AA parameter hides the field of that name.
+    /// kind = 0 shows a stop hint for 20 s. kind = 1 shows a lesson hint for 7 s. A value with no
+    /// case keeps the previous string. index is the stop or the lesson whose hint is shown.
     /// </summary>
-    IEnumerator TEXTBAR(int AA,int A)
+    IEnumerator TEXTBAR(int index,int kind)
     {
         int hint = ++hints;
-        switch (A)
+        switch (kind)
         {
             case 0:
                 Object_3dOFF[0].SetActive(true);
-                switch (AA)
+                switch (index)
                 {
                     case 0:
                         Object_3dOFF[0].GetComponent<TypewriterText>().TutorialString = "Goto The Classroom And Take Kindergarten Class";
@@ -359,7 +359,7 @@ public class MainGameMaganer : MonoBehaviour
             case 1:
 
                 Object_3dOFF[0].SetActive(true);
-                switch (AA)
+                switch (index)
                 {
                     case 3:
                         Object_3dOFF[0].GetComponent<TypewriterText>().TutorialString = "Arranged The Words";
@@ -415,10 +415,10 @@ public class MainGameMaganer : MonoBehaviour
     {
         GameObject.Find("SoundManager").GetComponent<SoundManager>().smallBTNS_fun();
         // After level 10 the selection wraps back to 1.
-        if (levelCHK != 10)
+        if (selectedLevel != 10)
         {
 
-            PlayerPrefs.SetInt("selected_level", levelCHK + 1);
+            PlayerPrefs.SetInt("selected_level", selectedLevel + 1);
         }
         else
         {
@@ -444,7 +444,7 @@ public class MainGameMaganer : MonoBehaviour
         // scene loads, so every exit sets it back to 1.
         Time.timeScale = 0;
         PanelPause.SetActive(true);
-        FindObjectOfType<AdsInappManager>().GetComponent<AdsInappManager>().showInterstitialAd();
+        FindObjectOfType<AdsInappManager>().showInterstitialAd();
     }
     public void Resume_FUN()
     {
@@ -471,7 +471,7 @@ public class MainGameMaganer : MonoBehaviour
 
         // LoadScene completes at the end of the frame, so this call still runs in the current
         // scene.
-        FindObjectOfType<AdsInappManager>().GetComponent<AdsInappManager>().showInterstitialAd();
+        FindObjectOfType<AdsInappManager>().showInterstitialAd();
     }
     /// <summary>
     /// a is the stop index. Stops 0 and 1 lead to a classroom lesson and stop 2 to the food screen.
@@ -487,7 +487,7 @@ public class MainGameMaganer : MonoBehaviour
         }
         Player.GetComponent<vThirdPersonInput>().SprintInputup();
         Player.GetComponent<vThirdPersonInput>().X = Player.GetComponent<vThirdPersonInput>().Y = 0;
-        // Child 0 off and child 1 on. Fuction_MINIgames swaps them back.
+        // Child 0 off and child 1 on. ShowMiniGame swaps them back.
         POS_towdMove[a].transform.GetChild(0).gameObject.SetActive(false);
         POS_towdMove[a].transform.GetChild(1).gameObject.SetActive(true);
         
@@ -496,11 +496,11 @@ public class MainGameMaganer : MonoBehaviour
             POS_towdMove[a].transform.GetChild(2).gameObject.SetActive(true);
         }
         Player.SetActive(false);
-        StartCoroutine(W8(a));
+        StartCoroutine(ShowStopIn2D(a));
        
 
     }
-    IEnumerator W8(int a)
+    IEnumerator ShowStopIn2D(int a)
     {
         // Waits 2.15 s before switching to the 2D camera.
         yield return new WaitForSeconds(2.15f);
@@ -510,14 +510,13 @@ public class MainGameMaganer : MonoBehaviour
 
         if (a == 0 || a == 1)
         {
-                    // The int Range excludes its maximum, so INT is 0 or 1 and each camera
+                    // The int Range excludes its maximum, so it gives 0 or 1 and each camera
                     // animation has an even chance.
-                    int INT = UnityEngine.Random.Range(0, 2);
-                    bool chek = INT == 0 ? true : false;
+                    bool firstAnimation = UnityEngine.Random.Range(0, 2) == 0;
         if (a == 0)
             {
 
-            if (chek)
+            if (firstAnimation)
             {
                 _CAMERA[1].GetComponent<Animation>().Play("2dCamra1Animation");
             }
@@ -528,7 +527,7 @@ public class MainGameMaganer : MonoBehaviour
         }
         else
             {
-                if (chek)
+                if (firstAnimation)
                 {
                     _CAMERA[1].GetComponent<Animation>().Play("2dCamra2Animation");
                 }
@@ -539,7 +538,7 @@ public class MainGameMaganer : MonoBehaviour
             }
             // Gives the camera animation 3.2 s before the mini-game appears.
             yield return new WaitForSeconds(3.2f);
-            Fuction_MINIgames();
+            ShowMiniGame();
         }
         else if (a == 2)
         {
@@ -548,46 +547,45 @@ public class MainGameMaganer : MonoBehaviour
             food.SetActive(true);
         }
     }
-    void Fuction_MINIgames()
+    void ShowMiniGame()
     {
-        bool tha_bool_M1 = false;
+        bool miniGameShown = false;
 
-        // Uses the field AA, the current stop, which for a classroom equals the a passed to
-        // CLs_1st.
-        POS_towdMove[AA].SetActive(false);
-        POS_towdMove[AA].transform.GetChild(0).gameObject.SetActive(true);
-        POS_towdMove[AA].transform.GetChild(1).gameObject.SetActive(false);
+        // Uses the field stop, which for a classroom equals the a passed to CLs_1st.
+        POS_towdMove[stop].SetActive(false);
+        POS_towdMove[stop].transform.GetChild(0).gameObject.SetActive(true);
+        POS_towdMove[stop].transform.GetChild(1).gameObject.SetActive(false);
 
         // Throws if the level queued fewer lessons than classroom stops.
-        int AA2 = class_lesson.Dequeue();
+        int lesson = class_lesson.Dequeue();
 
       
 
         // Lessons 0, 1 and 2 get no hint text.
-        if (AA2 == 4 || AA2 == 5 || AA2 == 6 || AA2 == 7 || AA2 == 9||AA2==3)
+        if (lesson == 4 || lesson == 5 || lesson == 6 || lesson == 7 || lesson == 9||lesson==3)
             {
-            StartCoroutine(TEXTBAR(AA2,1));
+            StartCoroutine(TEXTBAR(lesson,1));
         }
         
         // Lesson 4 sets ABCD to 1. Lesson 9 reuses mini-game 4 with ABCD at 0.
         // class_lesson_MINIgames therefore needs at least eight entries, indices 0 to 7.
-        if (AA2 == 4)
+        if (lesson == 4)
             {
                 PlayerPrefs.SetInt("ABCD", 1);
                 PlayerPrefs.Save(); 
         }
-            else if (AA2 == 9)
+            else if (lesson == 9)
             {
                 PlayerPrefs.SetInt("ABCD", 0);
                 PlayerPrefs.Save();
-                GO = Instantiate(class_lesson_MINIgames[4], POSPANEL.transform.position, Quaternion.identity);
-                GO.transform.SetParent(POSPANEL.transform, false);
-                tha_bool_M1 = true;
+                miniGame = Instantiate(class_lesson_MINIgames[4], POSPANEL.transform.position, Quaternion.identity);
+                miniGame.transform.SetParent(POSPANEL.transform, false);
+                miniGameShown = true;
             }
-        if (!tha_bool_M1)
+        if (!miniGameShown)
         {
-            GO = Instantiate(class_lesson_MINIgames[AA2], POSPANEL.transform.position, Quaternion.identity);
-            GO.transform.SetParent(POSPANEL.transform, false);
+            miniGame = Instantiate(class_lesson_MINIgames[lesson], POSPANEL.transform.position, Quaternion.identity);
+            miniGame.transform.SetParent(POSPANEL.transform, false);
         }
         }
 }

@@ -29,14 +29,14 @@ public class FEEDUP : MonoBehaviour
         {
             check = true;
           
-            StartCoroutine(w8(0));
+            StartCoroutine(FinishMeal(0));
           
         }
     }
 
   
        
-    IEnumerator w8(int a)
+    IEnumerator FinishMeal(int a)
     {
         switch (a)
         {

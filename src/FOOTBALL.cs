@@ -2,11 +2,11 @@ using UnityEngine;
 
 public class FOOTBALL : MonoBehaviour
 {
-    int a = 1;
-    bool AA = true;
+    int exits = 1;
+    bool armed = true;
     void OnTriggerEnter(Collider col)
     {
-        if (col.tag == "Player"&&AA)
+        if (col.tag == "Player"&&armed)
         {
             // The player's last child stays hidden while inside the ball trigger.
             col.transform.GetChild(col.transform.childCount - 1).gameObject.SetActive(false);
@@ -15,11 +15,12 @@ public class FOOTBALL : MonoBehaviour
     void OnTriggerExit(Collider col)
     {
         if (col.tag == "Player")
-            a++;
-        // a starts at 1, so the player's second exit reaches 3. AA stops this from firing again.
-        if (a>=3 && AA)
+            exits++;
+        // exits starts at 1, so the player's second exit reaches 3. armed stops this from firing
+        // again.
+        if (exits>=3 && armed)
         {
-            AA = false ;
+            armed = false ;
           
             gameObject.SetActive(false);
             GameObject.Find("MainGameMaganer").GetComponent<MainGameMaganer>().RUN_THE_GAME = true;

@@ -4,25 +4,25 @@ using UnityEngine;
 public class FOOTTOFNISHED : MonoBehaviour
 {
     NavMeshAgent AGENT;
-    public GameObject[] poses; Vector3 A;
-    int AA;
+    public GameObject[] poses; Vector3 destination;
+    int pose;
     // Use this for initialization
-    bool check = true;
+    bool running = true;
     void Start()
     {
         AGENT = GetComponent<NavMeshAgent>();
-        // AA starts at 0, so the runner heads first for poses[0].
-        A = poses[AA].transform.position;
-        AGENT.SetDestination(A);
+        // pose starts at 0, so the runner heads first for poses[0].
+        destination = poses[pose].transform.position;
+        AGENT.SetDestination(destination);
     }
 
     // Update is called once per frame
     void Update()
     {
-        // The destination is reissued every frame, so a change to A takes effect at once.
-        AGENT.SetDestination(A);
+        // The destination is reissued every frame, so a new one takes effect at once.
+        AGENT.SetDestination(destination);
         // Running stops once the runner idles, so Idle is not restarted every frame.
-        if (check)
+        if (running)
             GetComponent<Animation>().Play("Running");
         if (!AGENT.pathPending)
         {
@@ -34,15 +34,15 @@ public class FOOTTOFNISHED : MonoBehaviour
                 {
                     // poses needs at least three entries. The runner idles once it reaches
                     // poses[2].
-                    if (AA != 2)
+                    if (pose != 2)
                     {
-                        AA++;
-                        A = poses[AA].transform.position;
+                        pose++;
+                        destination = poses[pose].transform.position;
                     }
                     else
                     {
                         GetComponent<Animation>().Play("Idle");
-                        check = false;
+                        running = false;
                     }
 
                 }

@@ -8,15 +8,15 @@ using System.Collections;
 public class POS_collider : MonoBehaviour {
 
 	MainGameMaganer MAinScript;
-	int start;
+	int selectedLevel;
 	public Transform[] CHAR_POS;
 	public Transform[] CHAR;
 
 
-	Vector3[] CHARPOS = new Vector3[3];
+	Vector3[] CHAR_SPAWN = new Vector3[3];
 
 
-	int[] array = new int[7] {0,1,2,3,4,5,6};
+	int[] runOrder = new int[7] {0,1,2,3,4,5,6};
 	int index;
 	public GameObject CLOCK;
 	public GameObject[] ARROW;
@@ -28,17 +28,17 @@ public class POS_collider : MonoBehaviour {
 			// Only triggers not tagged GameObject_3 look up MainGameMaganer and the selected
 			// level.
 			MAinScript = GameObject.Find ("MainGameMaganer").GetComponent<MainGameMaganer> ();
-			start = PlayerPrefs.GetInt ("selected_level");
+			selectedLevel = PlayerPrefs.GetInt ("selected_level");
 		}else
 		{
 			GameObject.Find ("Canvas").transform.GetChild (2).gameObject.SetActive (true);
 			CHAR [2].GetComponent<CapsuleCollider> ().enabled = false;
 			CHAR [2].GetComponent<ColliderScript> ().enabled = false;
-			// Each character's spawn point is saved in CHARPOS so OnDisable can restore it. CHAR
+			// Each character's spawn point is saved in CHAR_SPAWN so OnDisable can restore it. CHAR
 			// and CHAR_POS need at least 3 entries.
 			for(int i = 0 ; i < 3 ; i ++)
 			{
-				CHARPOS[i] = CHAR[i].position;
+				CHAR_SPAWN[i] = CHAR[i].position;
 				CHAR [i].transform.position = CHAR_POS [i].transform.position;
 				CHAR [i].transform.LookAt (transform.position);
 				CHAR [i].GetComponent<Animation> ().Play ("Idle");
@@ -52,13 +52,13 @@ public class POS_collider : MonoBehaviour {
 	public int ABCD()
 	{
 		// index is bumped before it is read, so the first call returns 1, then 2 to 6, then 0.
-		// Because array holds 0 to 6 in order, the result equals index.
+		// Because runOrder holds 0 to 6 in order, the result equals index.
 		index = index + 1;
 		if (index == 7) 
 		{
 			index = 0;
 		}
-		return array[index];
+		return runOrder[index];
 	}
 
 
@@ -77,7 +77,7 @@ public class POS_collider : MonoBehaviour {
 			} 
 			if(tag == "Door")
 			{
-				StartCoroutine (W8 (col.transform.GetChild (col.transform.childCount - 1).gameObject));
+				StartCoroutine (RunClock (col.transform.GetChild (col.transform.childCount - 1).gameObject));
 				// Disabled so entering again does not restart the clock.
 				GetComponent<BoxCollider> ().enabled = false;
 			}
@@ -103,7 +103,7 @@ public class POS_collider : MonoBehaviour {
 				GetComponent<BoxCollider> ().enabled = false;														// make box collider false
 				transform.GetChild (0).gameObject.SetActive (false);												// make quetion mark false
 				transform.GetChild (1).gameObject.SetActive (true);													// make tick mark true
-				StartCoroutine (W8 (col.gameObject, 1));															// to stop the char and off it and go to 2d screen
+				StartCoroutine (RunClock (col.gameObject, 1));															// to stop the char and off it and go to 2d screen
 			}
 		}
 	}
@@ -111,7 +111,7 @@ public class POS_collider : MonoBehaviour {
 
 
 
-	IEnumerator W8 (GameObject mygameobject = null, int mode = 0)
+	IEnumerator RunClock (GameObject mygameobject = null, int mode = 0)
 	{
 		CLOCK.SetActive (true);
 		CLOCK.GetComponent<Animation> ().Play("Clock_20Animation");
@@ -153,7 +153,7 @@ public class POS_collider : MonoBehaviour {
 			for (int i = 0 ; i < 3 ; i ++)
 			{
 				CHAR [i].gameObject.SetActive (true);
-				CHAR [i].position = CHARPOS[i];
+				CHAR [i].position = CHAR_SPAWN[i];
 				ARROW [i].SetActive (false);
 			}
 		}

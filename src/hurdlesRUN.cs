@@ -12,7 +12,7 @@ public class hurdlesRUN : MonoBehaviour
     public GameObject player;
 
  
-    int aa = 1;
+    int doors = 1;
     void Start()
     {
         // Runners have their colliders off. Each is placed at the matching start child and faces
@@ -42,11 +42,11 @@ public class hurdlesRUN : MonoBehaviour
         {
             case 0:
 
-                // aa starts at 1 and each of the four doors adds 1, so 5 means all four are
+                // doors starts at 1 and each of the four doors adds 1, so 5 means all four are
                 // passed. After 4 s the player returns and MainGameMaganer moves on.
-                aa++;
+                doors++;
                 Debug.Log(a);
-                if (aa == 5)
+                if (doors == 5)
                 {
                     yield return new WaitForSeconds(4);
                     GameObject.Find("MainGameMaganer").GetComponent<MainGameMaganer>().RUN_THE_GAME = true;

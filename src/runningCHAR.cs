@@ -13,11 +13,11 @@ public class runningCHAR : MonoBehaviour {
 	[SerializeField]
 	private float dist;
 	private NavMeshAgent Agent;
-	private bool AA;
-	private Transform POS;
+	private bool hasRunPoint;
+	private Transform runPoint;
 	int counter;
 	public GameObject ARROW;
-	private GameObject AAA;
+	private GameObject target;
 
 
 	void Start () 
@@ -25,12 +25,12 @@ public class runningCHAR : MonoBehaviour {
 		Agent = GetComponent<NavMeshAgent> ();
 	}
 
-	private void Func ()
+	private void NextRunPoint ()
 	{
 		// Runners share the parent POS_collider's counter, so successive picks cycle through 7
 		// points. runningpos needs at least 7 children.
-		POS = runningpos.GetChild(runningpos.transform.parent.GetComponent<POS_collider>().ABCD()).transform;
-		AA = true;
+		runPoint = runningpos.GetChild(runningpos.parent.GetComponent<POS_collider>().ABCD());
+		hasRunPoint = true;
 	}
 
 	void Update () 
@@ -39,12 +39,12 @@ public class runningCHAR : MonoBehaviour {
 		dist = Vector3.Distance (player.position, transform.position);
 		if(dist < 10)
 		{
-			// AA holds one destination until the agent stops, and it is cleared below.
-			if (!AA) 
+			// One run point is held until the agent stops, and hasRunPoint is cleared below.
+			if (!hasRunPoint) 
 			{
-				Func ();
+				NextRunPoint ();
 			}
-			Agent.SetDestination (POS.position);
+			Agent.SetDestination (runPoint.position);
 			GetComponent<Animation> ().Play ("Running");
 		}
 		// Between 4 and 10 units neither branch runs, so the button and target keep their last
@@ -71,7 +71,7 @@ public class runningCHAR : MonoBehaviour {
 				{
 					transform.LookAt (player.position);
 					GetComponent<Animation> ().Play ("Idle");
-					AA = false;
+					hasRunPoint = false;
 				}
 			}
 		}
@@ -81,9 +81,9 @@ public class runningCHAR : MonoBehaviour {
 	public void FREZZBTN ()
 	{
 		// Freezes the runner in reach, the one MainGameMaganer holds as its target.
-		AAA = GameObject.Find ("MainGameMaganer").GetComponent<MainGameMaganer> ().AAA;
-		AAA.GetComponent<runningCHAR> ().enabled = false;
-		AAA.GetComponent<Animation> ().Stop ();
+		target = GameObject.Find ("MainGameMaganer").GetComponent<MainGameMaganer> ().AAA;
+		target.GetComponent<runningCHAR> ().enabled = false;
+		target.GetComponent<Animation> ().Stop ();
 	}
 
 	void OnTriggerEnter (Collider other)

@@ -20,7 +20,7 @@ public class MainMENU : MonoBehaviour {                                         
 	public GameObject PLAYBTN;													// play button
 	public Image LOginbAR;														// loding slider
 	public Sprite lock_button;													// lock level sprite
-	private bool loodingStartCHK;												// booleen for loading
+	private bool loadingBarFilling;												// booleen for loading
 	private int counter;
 
     //start of the mainbenu start function
@@ -40,19 +40,19 @@ public class MainMENU : MonoBehaviour {                                         
 		// The "start" key picks the entry path. 0 shows the loading bar, 1 shows the menu
 		// directly, and 2 skips the menu and loads the level scene. Any other value shows neither
 		// panel. SettingScript.Awake writes 0 to this key.
-		int chk = PlayerPrefs.GetInt("start");
-		if(chk == 0)
+		int start = PlayerPrefs.GetInt("start");
+		if(start == 0)
 		{
 			// Written before the bar runs, so the bar appears only while the key is still 0 on
 			// entry.
 			PlayerPrefs.SetInt ("start", 1);
 			loading.SetActive (true);
-			loodingStartCHK = true;
-		}else if(chk == 1)
+			loadingBarFilling = true;
+		}else if(start == 1)
 		{
 			GameObject.Find ("CrossPromotion").GetComponent<CrossPromotion>().showCPIcon();
 			BGMENU.SetActive (true);
-		}else if(chk == 2)
+		}else if(start == 2)
 		{
 			StartCoroutine (LoadingNextScene ());
 		}
@@ -63,7 +63,7 @@ public class MainMENU : MonoBehaviour {                                         
 	//start of the mainbenu update function
 	void Update ()
 	{
-		if (loodingStartCHK == true)
+		if (loadingBarFilling == true)
 		{
 			if (LOginbAR.fillAmount < 1) 
 			{
@@ -75,7 +75,7 @@ public class MainMENU : MonoBehaviour {                                         
 				loading.SetActive (false);
 				GameObject.Find ("CrossPromotion").GetComponent<CrossPromotion>().showCPIcon();
 				BGMENU.SetActive (true);
-				loodingStartCHK = false;
+				loadingBarFilling = false;
 				// Reset so the bar starts empty if the loading panel is shown again.
 				LOginbAR.fillAmount = 0;
 			}
@@ -87,7 +87,7 @@ public class MainMENU : MonoBehaviour {                                         
 		{
 			GameObject.Find ("SoundManager").GetComponent<SoundManager>().smallBTNS_fun ();
 			GameObject.Find ("PopupCanvas").GetComponent<PopUpManager>().displayApplicationQuitPopup();
-			GameObject.FindObjectOfType<AdsInappManager> ().GetComponent<AdsInappManager> ().showInterstitialAd();
+			GameObject.FindObjectOfType<AdsInappManager> ().showInterstitialAd();
 		}
 	}																		// end of the mainbenu update function
 
@@ -210,7 +210,7 @@ public class MainMENU : MonoBehaviour {                                         
 	public void Rate_us ()
 	{
 		GameObject.Find ("SoundManager").GetComponent<SoundManager>().smallBTNS_fun ();
-		GameObject.FindObjectOfType<AdsInappManager> ().GetComponent<AdsInappManager> ().showRateUs ();
+		GameObject.FindObjectOfType<AdsInappManager> ().showRateUs ();
 	}																		// end of the Rate_us function
 
 
@@ -218,7 +218,7 @@ public class MainMENU : MonoBehaviour {                                         
 	public void More ()
 	{
 		GameObject.Find ("SoundManager").GetComponent<SoundManager>().smallBTNS_fun ();
-		GameObject.FindObjectOfType<AdsInappManager> ().GetComponent<AdsInappManager> ().showMoreApps();
+		GameObject.FindObjectOfType<AdsInappManager> ().showMoreApps();
 	}																		// end of the More function
 
 
@@ -226,7 +226,7 @@ public class MainMENU : MonoBehaviour {                                         
 	public void privacy_policy ()
 	{
 		GameObject.Find ("SoundManager").GetComponent<SoundManager>().smallBTNS_fun ();
-		GameObject.FindObjectOfType<AdsInappManager> ().GetComponent<AdsInappManager> ().ShowPrivacyPolicy ();
+		GameObject.FindObjectOfType<AdsInappManager> ().ShowPrivacyPolicy ();
 	}																		// end of the privacy_policy function
 
 

@@ -7,7 +7,7 @@ public class TypewriterText : MonoBehaviour
 {
 	public Text TypewriterDisplayText;
 	public string TutorialString;
-	int i;
+	int presses;
 
 	void Start()
 	{
@@ -27,10 +27,7 @@ public class TypewriterText : MonoBehaviour
 
 	public void NextTextButtonPressed()
 	{
-		int j = i + 1;
-		if(i == j-1){
-			i = j;
-		}
+		presses++;
 		// The text still fading or typing is dropped, so two strings never type into one box.
 		StopAllCoroutines ();
 		StartCoroutine (FadeOutAndNextAnimation ());
